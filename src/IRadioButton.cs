@@ -1,0 +1,5 @@
+public interface IRadioButton
+{
+	bool Value {get;set;}
+	string name {get;set;}
+}
