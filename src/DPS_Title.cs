@@ -251,6 +251,7 @@ public class DPS_Title : MonoBehaviour
   {
     tmp_touchX = (int)_Util.GetComponent<DP_util>().touch_x;
     tmp_touchY = (int)_Util.GetComponent<DP_util>().touch_y;
+    _Util.GetComponent<DP_util>().linkbanner_controll();
 
     path_time = Time.time - start_time;
     bg_path_time = Time.time - bg_start_time;

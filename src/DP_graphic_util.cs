@@ -56,10 +56,16 @@ public class DP_graphic_util : MonoBehaviour {
 	
 	//-------- initialize --------//
 	public void _initialize() {
+		_sprite_camera = Camera.main.gameObject;
+		set_viewport(Camera.main);
+		shader_normal = Shader.Find("Unlit/Transparent");
+		shader_flush = Shader.Find("Particles/Additive");
+		Sprite3D_initialize();
 	}
 
 	public void set_viewport(Camera tmp_cam){
-		
+		x_pitch = tmp_cam.aspect;
+		draw_scale = Screen.height / 720.0f;
 	}
 	
 	public float Panelpos_to_Canbaspos(float panelpos){

@@ -1,0 +1,82 @@
+// Stand-in for the Unity engine (UnityEngine): what the scripts draw with. Nothing is
+// drawn here; each part keeps what the scripts set, so the host and tests can read it.
+
+namespace UnityEngine {
+	public class Shader : Object {
+		// Every shader asked for is there.
+		public static Shader Find(string name) {
+			return new Shader { name = name };
+		}
+	}
+
+	public class Texture : Object {
+	}
+
+	public class Texture2D : Texture {
+		public byte[] bytes;
+	}
+
+	public class Material : Object {
+		public Color color = new Color(1, 1, 1, 1);
+		public Shader shader;
+		public Texture mainTexture;
+	}
+
+	public class Renderer : Component {
+		private Material own_material;
+		// Made on first use.
+		public Material material {
+			get {
+				if (own_material == null) {
+					own_material = new Material();
+				}
+				return own_material;
+			}
+			set { own_material = value; }
+		}
+	}
+
+	public class TextMesh : Component {
+		public string text = string.Empty;
+		public TextAnchor anchor;
+	}
+
+	public class Camera : Behaviour {
+		public bool orthographic;
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+		// The scene's first camera.
+		public static Camera main {
+			get {
+				foreach (Transform root in Host.roots) {
+					Camera c = root.gameObject.GetComponent(typeof(Camera)) as Camera;
+					if (c != null) {
+						return c;
+					}
+				}
+				return null;
+			}
+		}
+	}
+
+	public class AudioClip : Object {
+	}
+
+	// Plays nothing: prints the clip's name as it is played or stopped.
+	public class AudioSource : Behaviour {
+		public AudioClip clip;
+		public bool isPlaying;
+
+		public void Play() {
+			isPlaying = true;
+			Host.Print("play " + clip.name);
+		}
+
+		public void Stop() {
+			if (isPlaying) {
+				Host.Print("stop " + clip.name);
+			}
+			isPlaying = false;
+		}
+	}
+}
