@@ -1,0 +1,41 @@
+using GraphicsUTIL;
+using UnityEngine;
+using Xunit;
+
+public class GraphicUtilTests {
+	private static DP_graphic_util Started() {
+		Play.Start();
+		Example.Wait(1);
+		return GameObject.Find("DP_util").GetComponent<DP_graphic_util>();
+	}
+
+	[Fact]
+	public void A_label_added_at_a_canvas_point_shows_its_text_there_until_removed() {
+		DP_graphic_util graphic = Started();
+		int code = graphic._addtext3DXY(new float[] { 120, 180, 0 });
+		graphic.set_string("SCORE");
+		graphic.set_text3D_string(code);
+
+		GameObject label = GameObject.Find("3Dtext" + code);
+		Assert.True(label.activeSelf);
+		Assert.Equal("SCORE", label.GetComponent<TextMesh>().text);
+		Vector3 at = label.transform.localPosition;
+		Assert.Equal(-1 / 3f, at.x, 4);
+		Assert.Equal(0.5f, at.y, 4);
+
+		graphic._RemoveText3D(code);
+		Assert.False(label.activeSelf);
+		Assert.Null(GameObject.Find("3Dtext" + code));
+	}
+
+	[Fact]
+	public void An_emblem_is_fetched_once_and_not_again_while_it_is_held() {
+		DP_graphic_util graphic = Started();
+		int loaded = GraphicsManager.LoadCount;
+		graphic.set_string("banner02.png");
+		graphic._EmblemTextureLoad("bunner/");
+		Assert.Equal(loaded + 1, GraphicsManager.LoadCount);
+		graphic._EmblemTextureLoad("bunner/");
+		Assert.Equal(loaded + 1, GraphicsManager.LoadCount);
+	}
+}
