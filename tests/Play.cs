@@ -68,6 +68,7 @@ public static class Play {
 			Example.Wait(0.1f);
 		}
 		Assert.True(CardsDown());
+		Example.Wait(0.5f); // the turn ends after the face is hidden
 		return Printed().Where(l => l.StartsWith("load Prefab/C")).Select(l => l.Substring(12)).ToArray();
 	}
 
