@@ -55,9 +55,7 @@ namespace UnityEngine {
 			}
 			Time.now += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			foreach (MonoBehaviour b in behaviours.ToArray()) {
-				if (b.gameObject.activeInHierarchy) {
-					Call(b, "Update", null);
-				}
+				Call(b, "Update", null);
 			}
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (coroutines.Contains(c) && !c.routine.MoveNext()) {

@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -13,27 +12,17 @@ namespace UnityEngine {
 		public virtual string name { get { return object_name; } set { object_name = value; } }
 
 		public static Object Instantiate(Object original) {
-			GameObject go = original as GameObject;
-			if (go == null) {
-				return (Object)original.MemberwiseClone();
-			}
+			GameObject go = (GameObject)original;
 			GameObject copy = go.Copy(null);
 			copy.name = go.name + "(Clone)";
 			return copy;
 		}
 
 		public static void Destroy(Object obj) {
-			GameObject go = obj as GameObject;
-			if (go != null) {
-				go.transform.parent = null;
-				Host.roots.Remove(go.transform);
-				go.Forget();
-			}
-			Component c = obj as Component;
-			if (c != null) {
-				c.gameObject.components.Remove(c);
-				Host.Forget(c);
-			}
+			GameObject go = (GameObject)obj;
+			go.transform.parent = null;
+			Host.roots.Remove(go.transform);
+			go.Forget();
 		}
 	}
 
@@ -62,12 +51,7 @@ namespace UnityEngine {
 		public bool active { get { return active_self; } set { SetActive(value); } }
 		public void SetActive(bool value) { active_self = value; }
 
-		internal bool activeInHierarchy {
-			get { return active_self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public T AddComponent<T>() where T : Component, new() {
 			return (T)Attach(new T());
@@ -154,12 +138,9 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public AudioSource audio { get { return gameObject.audio; } }
+		public AudioSource audio { get { return gameObject.GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component, new() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		internal Component Clone() { return (Component)MemberwiseClone(); }
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine {
 	}
 
 	public class Texture2D : Texture {
-		public byte[] bytes;
 	}
 
 	public class Material : Object {
@@ -65,18 +64,18 @@ namespace UnityEngine {
 	// Plays nothing: prints the clip's name as it is played or stopped.
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying;
+		private bool playing;
 
 		public void Play() {
-			isPlaying = true;
+			playing = true;
 			Host.Print("play " + clip.name);
 		}
 
 		public void Stop() {
-			if (isPlaying) {
+			if (playing) {
 				Host.Print("stop " + clip.name);
 			}
-			isPlaying = false;
+			playing = false;
 		}
 	}
 }

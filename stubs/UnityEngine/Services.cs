@@ -89,7 +89,7 @@ namespace UnityEngine {
 	public class WWW {
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		private readonly string url;
-		public readonly byte[] bytes;
+		private readonly byte[] bytes;
 		public readonly string error;
 		public bool isDone { get { return true; } }
 
@@ -108,6 +108,7 @@ namespace UnityEngine {
 		}
 
 		public string text { get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); } }
-		public Texture2D texture { get { return new Texture2D { name = url.Substring(url.LastIndexOf('/') + 1), bytes = bytes }; } }
+		// Named by the file; the image itself is not decoded here.
+		public Texture2D texture { get { return new Texture2D { name = url.Substring(url.LastIndexOf('/') + 1) }; } }
 	}
 }
