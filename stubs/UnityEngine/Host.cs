@@ -55,7 +55,9 @@ namespace UnityEngine {
 			}
 			Time.now += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
 			foreach (MonoBehaviour b in behaviours.ToArray()) {
-				Call(b, "Update", null);
+				if (started.Contains(b)) {
+					Call(b, "Update", null);
+				}
 			}
 			foreach (Coroutine c in coroutines.ToArray()) {
 				if (coroutines.Contains(c) && !c.routine.MoveNext()) {
