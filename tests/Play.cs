@@ -73,9 +73,7 @@ public static class Play {
 	}
 
 	public static bool CardsDown() {
-		GameObject game = GameObject.Find("DPS_GameMain");
-		Transform cards = game.transform.Find("scene_object/PageScroll");
-		return cards != null && Enumerable.Range(0, 24).All(n => Face(n) == -2);
+		return GameObject.Find("DPS_GameMain").transform.Find("scene_object") != null && Enumerable.Range(0, 24).All(n => Face(n) == -2);
 	}
 
 	// The z of card n's face marks: 3 face up, -2 face down.
