@@ -63,8 +63,10 @@ public static class Example {
 		Host.Frame();
 	}
 
+	// Frames until the game's clock has moved on by S seconds.
 	public static void Wait(float seconds) {
-		for (int i = 0; i < Math.Round(seconds * 30); i++) {
+		double end = Time.time + seconds - 0.001;
+		while (Time.time < end) {
 			Host.Frame();
 		}
 	}
