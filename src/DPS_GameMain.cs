@@ -2711,7 +2711,7 @@ public class DPS_GameMain : MonoBehaviour {
 					{
 						if(shuffle_type != 4 && shuffle_type != 5){
 							if(shuffle_type == 0){
-								if(!(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12))
+								if(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12)
 								{	
 									num_x = test_trans_2[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
@@ -2787,7 +2787,7 @@ public class DPS_GameMain : MonoBehaviour {
 									} 
 								}
 							} else if(shuffle_type == 2){
-								if(!(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12 && kk != 7 && kk != 15 && kk != 16))
+								if(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12 && kk != 7 && kk != 15 && kk != 16)
 								{	
 									num_x = test_trans_2[kk].localPosition.x;
 									num_x  +=  card_mx[kk];

@@ -98,6 +98,20 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void After_a_shuffle_every_card_in_play_stands_at_its_slot() {
+		Play.ToMenu(null, 1, 2, 3, 4, 5);
+		string[] deal = Play.StartStage(6);
+		int[] joker = Play.Pair(deal, "joker");
+		Play.TapCard(joker[0]);
+		Play.TapCard(joker[1], 4);
+		Assert.Contains("play SE02", Play.Printed());
+		Vector2[] slots = Enumerable.Range(0, 24).Select(n => new Vector2(222 - 74 * (n % 6), 196 - 98 * (n / 6))).ToArray();
+		Vector2[] cards = Enumerable.Range(0, 24).Except(joker).Select(n => Play.Game("card" + n.ToString("00")).localPosition).Select(p => new Vector2(p.x, p.y)).ToArray();
+		Assert.All(cards, at => Assert.Contains(at, slots));
+		Assert.Equal(22, cards.Distinct().Count());
+	}
+
+	[Fact]
 	public void Stage_nine_shuffles_after_five_tries() {
 		Play.ToMenu(null, 1, 2, 3, 4, 5, 6, 7, 8);
 		string[] deal = Play.StartStage(9);
