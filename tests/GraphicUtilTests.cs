@@ -29,6 +29,16 @@ public class GraphicUtilTests {
 	}
 
 	[Fact]
+	public void Colouring_one_label_leaves_the_others_white() {
+		DP_graphic_util graphic = Started();
+		int first = graphic._addtext3DXY(new float[] { 240, 360, 0 });
+		int second = graphic._addtext3DXY(new float[] { 0, 0, 0 });
+		graphic._set_text3D_color(new float[] { first, 0, 1, 0, 1 });
+		Assert.Equal(new Color(0, 1, 0, 1), GameObject.Find("3Dtext" + first).GetComponent<Renderer>().material.color);
+		Assert.Equal(new Color(1, 1, 1, 1), GameObject.Find("3Dtext" + second).GetComponent<Renderer>().material.color);
+	}
+
+	[Fact]
 	public void An_emblem_is_fetched_once_and_not_again_while_it_is_held() {
 		DP_graphic_util graphic = Started();
 		int loaded = GraphicsManager.LoadCount;

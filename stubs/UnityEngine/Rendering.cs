@@ -19,19 +19,25 @@ namespace UnityEngine {
 		public Color color = new Color(1, 1, 1, 1);
 		public Shader shader;
 		public Texture mainTexture;
+
+		internal Material Copy() { return (Material)MemberwiseClone(); }
 	}
 
 	public class Renderer : Component {
+		private Material given_material;
 		private Material own_material;
-		// Made on first use.
+		// On first read, this renderer's own copy of the material it was given (a new one if none was).
 		public Material material {
 			get {
 				if (own_material == null) {
-					own_material = new Material();
+					own_material = given_material == null ? new Material() : given_material.Copy();
 				}
 				return own_material;
 			}
-			set { own_material = value; }
+			set {
+				given_material = value;
+				own_material = null;
+			}
 		}
 	}
 
