@@ -225,8 +225,8 @@ public class DP_util : MonoBehaviour {
 		}
 		
 		if(system_touch_x != -1 && touch_xBAK != -1 && system_touch_y != -1 && touch_yBAK != -1){
-			slide_x = touch_x - touch_xBAK;
-			slide_y = touch_y - touch_yBAK;
+			slide_x = system_touch_x - touch_xBAK;
+			slide_y = system_touch_y - touch_yBAK;
 		} else{
 			slide_x = 0f;
 			slide_y = 0f;

@@ -18,6 +18,18 @@ public class StartTests {
 	}
 
 	[Fact]
+	public void A_finger_held_and_moved_slides_by_the_distance_it_moved() {
+		Play.Start();
+		Example.Wait(1);
+		Host.SetPointer(true, 100, 620);
+		Host.Frame();
+		Host.SetPointer(true, 110, 615);
+		Host.Frame();
+		DP_util util = GameObject.Find("DP_util").GetComponent<DP_util>();
+		Assert.Equal(new[] { 10f, 5f }, new[] { util.slide_x, util.slide_y });
+	}
+
+	[Fact]
 	public void The_server_data_puts_the_banner_on_the_title_and_the_messages_in_its_window() {
 		Play.ToMenu();
 		Assert.True(GraphicsManager.banner_load_flag);
