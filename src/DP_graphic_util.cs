@@ -72,7 +72,7 @@ public class DP_graphic_util : MonoBehaviour {
 		return panelpos / draw_scale;
 	}
 	public float Canbaspos_to_Panelpos(float Canbaspos){
-		return Canbaspos / draw_scale;
+		return Canbaspos * draw_scale;
 	}
 	
 	public float get_CanbassizeY(){
@@ -232,7 +232,7 @@ public class DP_graphic_util : MonoBehaviour {
 		int select_point = text3d_count + count_offset;
 		if(select_point >= TEXT3D_NUM_MAX){
 			GraphicsManager.DebugLog("3D Text Max OVER!!!!!!!!!!!!!!!!!!!!!!!");
-			return (select_point - 1);
+			return (TEXT3D_NUM_MAX - 1);
 		}
 		
 		if(text_obj[select_point].activeSelf == false){

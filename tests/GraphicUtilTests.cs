@@ -29,6 +29,14 @@ public class GraphicUtilTests {
 	}
 
 	[Fact]
+	public void A_label_added_past_the_pool_takes_its_last_slot() {
+		DP_graphic_util graphic = Started();
+		int code = graphic._addtext3DXY_addcount140(new float[] { 0, 0, 0 });
+		graphic.set_text3D_anchor(code, TextAnchor.UpperLeft);
+		Assert.Equal(131, code);
+	}
+
+	[Fact]
 	public void Colouring_one_label_leaves_the_others_white() {
 		DP_graphic_util graphic = Started();
 		int first = graphic._addtext3DXY(new float[] { 240, 360, 0 });
