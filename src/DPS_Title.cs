@@ -985,7 +985,7 @@ public class DPS_Title : MonoBehaviour
         tmp_touchY > 660 &&
         tmp_touchY < 717)
     {
-      if (next_key_wait == 0)
+      if (next_key_wait == 0 && _Main.GetComponent<DP_main>().change_mode_flag == 0)
       {
         sc_tf.Find("button_r1").localPosition = new Vector3(1024, -300, 2);
         sc_tf.Find("button_r2").localPosition = new Vector3(-972, -302, 3);
