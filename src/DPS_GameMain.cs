@@ -885,7 +885,7 @@ public class DPS_GameMain : MonoBehaviour {
 		
 		for(i = 0;i < CARD_H_MAX;i++){
 			for(k = 0;k < CARD_W_MAX;k++){
-				if((tmp_touchX > CARD_OFFSET_X + CARD_OPEN_WAIT_MAX_0*k && tmp_touchX < CARD_OFFSET_X + CARD_OPEN_WAIT_MAX_0*(k+1)) &&
+				if((tmp_touchX > CARD_OFFSET_X + CARD_W*k && tmp_touchX < CARD_OFFSET_X + CARD_W*(k+1)) &&
 					(tmp_touchY > CARD_OFFSET_Y + CARD_H*i && tmp_touchY < CARD_OFFSET_Y + CARD_H*(i+1)))
 				{
 					tmp_num = (i*CARD_W_MAX)+k;
@@ -2828,8 +2828,8 @@ public class DPS_GameMain : MonoBehaviour {
 											num_y = CARD_H;
 										}
 									} else if(kk == 15 ){
-										if(num_x <= -CARD_OPEN_WAIT_MAX_0){
-											num_x = -CARD_OPEN_WAIT_MAX_0;
+										if(num_x <= -CARD_W){
+											num_x = -CARD_W;
 										}
 									} else if(kk == 16 ){
 										if(num_y >= CARD_H){
@@ -2875,8 +2875,8 @@ public class DPS_GameMain : MonoBehaviour {
 											num_y = CARD_H;
 										}
 									} else if(kk == 9 ){
-										if(num_x <= -CARD_OPEN_WAIT_MAX_0){
-											num_x = -CARD_OPEN_WAIT_MAX_0;
+										if(num_x <= -CARD_W){
+											num_x = -CARD_W;
 										}
 									} else if(kk == 10 ){
 										if(num_y <= 0){
@@ -3287,7 +3287,7 @@ public class DPS_GameMain : MonoBehaviour {
 
 
 				test_trans_2[i*6+j] = _Util.GetComponent<DP_util>().set_patern_obj2(test_trans,set_card_data[i*6+j],"card",i*6+j,0,0,1);
-				test_trans_2[i*6+j].localPosition = new Vector3(CARD_DRAW_OFFSET_X_LEFT-(j*CARD_OPEN_WAIT_MAX_0),CARD_DRAW_OFFSET_Y_UP-(i*CARD_H),-2);
+				test_trans_2[i*6+j].localPosition = new Vector3(CARD_DRAW_OFFSET_X_LEFT-(j*CARD_W),CARD_DRAW_OFFSET_Y_UP-(i*CARD_H),-2);
 			}
 		}
 	}
