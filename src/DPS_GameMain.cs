@@ -301,7 +301,7 @@ public class DPS_GameMain : MonoBehaviour {
 		set_screen();						//表示物のセット
 
 		card_phase = CARD_PHASE_OPEN;		//開始フェーズに移行
-		clear_cnt = CARD_WAIT_MAX;			//クリアした数のセット
+		clear_cnt = CLEAR_CNT_MAX;			//クリアした数のセット
 
 		card_open_phase = CARD_OPEN_PHASE_INIT;	//カードオープンの初期化フェーズ
 		card_open_update_phase = OPEN_TYPE_00_0;//カードの開き方フェーズ
@@ -938,7 +938,7 @@ public class DPS_GameMain : MonoBehaviour {
 								} else if(card_data_type[tmp_num] == CARD_TYPE_YOTUBA){
 									yotuba_open_flag = 1;
 								} else {							
-									shuffle_phase = 0;					//フェーズの初期化
+									shuffle_phase = SHUFFLE_INIT;					//フェーズの初期化
 									joker_flag = 1;
 									shuffle_type = joker_shuffle_type;
 									card_shuffle_flag = 1;				//ｶｰﾄﾞｼｬｯﾌﾙﾌﾗｸﾞオン
@@ -963,7 +963,7 @@ public class DPS_GameMain : MonoBehaviour {
 							{
 								next_shuffle_type = normal_shuffle_type;
 							} else {
-								shuffle_phase = 0;					//フェーズの初期化
+								shuffle_phase = SHUFFLE_INIT;					//フェーズの初期化
 								shuffle_type = normal_shuffle_type;
 								card_shuffle_flag = 1;				//ｶｰﾄﾞｼｬｯﾌﾙﾌﾗｸﾞオン
 								shuffle_wait = SHUFFLE_WAIT_MAX_2;	//ウェイトセット
@@ -1544,14 +1544,14 @@ public class DPS_GameMain : MonoBehaviour {
 	//カードを開く処理　
 	private void card_open(){
 		switch(card_open_phase){
-		case 0:
+		case CARD_OPEN_PHASE_INIT:
 			card_open_init();
 			break;
-		case 1:
+		case CARD_OPEN_PHASE_UPDATE:
 			card_open_update();
 			break;
 		case CARD_OPEN_PHASE_END:
-				card_open_phase = 0;
+				card_open_phase = CARD_OPEN_PHASE_INIT;
 				card_open_wait = CARD_OPEN_WAIT_MAX_0;
 				card_phase = CARD_PHASE_NONE;
 			break;
@@ -1571,7 +1571,7 @@ public class DPS_GameMain : MonoBehaviour {
 			card_open_wait_2[i] = 0;
 		}
 		
-		card_open_phase = 1;
+		card_open_phase = CARD_OPEN_PHASE_UPDATE;
 		card_open_update_phase = 0;
 		card_open_cnt = 1;
 		
@@ -2667,16 +2667,16 @@ public class DPS_GameMain : MonoBehaviour {
 			for(k = 0;k < CARD_H_MAX;k ++)
 			{
 				if(shuffle_type == 4){
-					scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(296,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
 		
 				} else {
-					scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
-					scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*98),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
+					scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(-222,CARD_DRAW_OFFSET_Y_UP-(k*CARD_H),0.5f);
 				}
 			}
 			break;
