@@ -153,9 +153,9 @@ public class DPS_GameMain : MonoBehaviour {
 	//test
 	public GameObject card_prefab;
 	private GameObject card_obj;
-	private Transform test_trans;
+	private Transform card_parent;
 	private Transform cg_trans;
-	private Transform[] test_trans_2 = new Transform[STAGE_CARD_MAX];
+	private Transform[] card_trans = new Transform[STAGE_CARD_MAX];
 	private Transform[] shuffle_card_data = new Transform[STAGE_CARD_MAX];
 	private float[] card_mx = new float[STAGE_CARD_MAX];
 	private float[] card_my = new float[STAGE_CARD_MAX];
@@ -900,12 +900,12 @@ public class DPS_GameMain : MonoBehaviour {
 						//カードに前に開かれたカードであるか
 						if(temp_card != -1)
 						{
-							card_effect_xy[1,0] = test_trans_2[tmp_num].localPosition.x-37;
-							card_effect_xy[1,1] = test_trans_2[tmp_num].localPosition.y-49;
+							card_effect_xy[1,0] = card_trans[tmp_num].localPosition.x-37;
+							card_effect_xy[1,1] = card_trans[tmp_num].localPosition.y-49;
 							card_effect_num[1] = 0;
 						} else {
-							card_effect_xy[0,0] = test_trans_2[tmp_num].localPosition.x-37;
-							card_effect_xy[0,1] = test_trans_2[tmp_num].localPosition.y-49;
+							card_effect_xy[0,0] = card_trans[tmp_num].localPosition.x-37;
+							card_effect_xy[0,1] = card_trans[tmp_num].localPosition.y-49;
 							card_effect_num[0] = 0;
 						}
 
@@ -980,11 +980,11 @@ public class DPS_GameMain : MonoBehaviour {
 
 
 		if(move_start_x - banner_xy >= 180){
-			test_cnt += 0.05f;
-			if(test_cnt >= 1.0f){
-				test_cnt = 1.0f;
+			banner_color_cnt += 0.05f;
+			if(banner_color_cnt >= 1.0f){
+				banner_color_cnt = 1.0f;
 			}
-			scene_object.transform.Find(name).GetComponent<UIButton>().SetColor(new Color(1,1,1,test_cnt));
+			scene_object.transform.Find(name).GetComponent<UIButton>().SetColor(new Color(1,1,1,banner_color_cnt));
 		}
 
 		if(banner_stop_flag == false)
@@ -1009,7 +1009,7 @@ public class DPS_GameMain : MonoBehaviour {
 					scene_object.transform.Find(name).localScale = new Vector3(1,0,1);
 				} else if(banner_scale_cnt >= -0.8f){
 					scene_object.transform.Find(name).localScale = new Vector3(1,0,1);
-					test_cnt = 0;
+					banner_color_cnt = 0;
 					banner_move_flag = true;
 				}
 			}
@@ -1026,10 +1026,10 @@ public class DPS_GameMain : MonoBehaviour {
 			{
 				scene_object.transform.Find(name).localPosition = new Vector3(0,0,3);
 
-				test_cnt += 0.05f;
-				if(test_cnt<=1.0f){
-					scene_object.transform.Find(name).GetComponent<UIButton>().SetColor(new Color(1,1,1,test_cnt));
-				}else if(test_cnt>= 3.0f)
+				banner_color_cnt += 0.05f;
+				if(banner_color_cnt<=1.0f){
+					scene_object.transform.Find(name).GetComponent<UIButton>().SetColor(new Color(1,1,1,banner_color_cnt));
+				}else if(banner_color_cnt>= 3.0f)
 				{
 					banner_move_flag = true;
 					if(get_cg_flag == true)
@@ -1044,11 +1044,11 @@ public class DPS_GameMain : MonoBehaviour {
 		}
 	}
 
-	private float test_cnt = 0;
+	private float banner_color_cnt = 0;
 	private bool scale_flag = false;
 	private bool scale_change_flag = false;
 	private float scale_count = 0.0f;
-	private int test_count_1 =0;
+	private int scale_x_count =0;
 	//banner部分の制御で使う
 	private void banner_y_move_draw_stop(string name,int move_num,int move_start_y,int move_end_y){
 		
@@ -1066,13 +1066,13 @@ public class DPS_GameMain : MonoBehaviour {
 					scene_object.transform.Find(name).localPosition = new Vector3(0,move_start_y-banner_xy,3);
 				} else {
 					if(scale_change_flag == false){
-						test_count_1 ++;
+						scale_x_count ++;
 
 						scale_count += GAMEOVER_SCALE_COUNT_NUM;
 						scale_y -= GAMEOVER_SCALE_Y_NUM;
 
 						scene_object.transform.Find(name).localPosition = new Vector3(0,(move_start_y-banner_xy)-20*scale_count,3);
-						scene_object.transform.Find(name).localScale = new Vector3(1+(test_count_1*0.005f),scale_y,1);
+						scene_object.transform.Find(name).localScale = new Vector3(1+(scale_x_count*0.005f),scale_y,1);
 					
 						if(scale_y <= GAMEOVER_SCALE_Y_MAX)
 						{
@@ -1084,9 +1084,9 @@ public class DPS_GameMain : MonoBehaviour {
 						scale_y += GAMEOVER_SCALE_Y_NUM;
 
 						scene_object.transform.Find(name).localPosition = new Vector3(0,(move_start_y-banner_xy)-20*scale_count,3);
-						test_count_1 --;
+						scale_x_count --;
 
-						scene_object.transform.Find(name).localScale = new Vector3(1+(test_count_1*0.005f),scale_y,1);
+						scene_object.transform.Find(name).localScale = new Vector3(1+(scale_x_count*0.005f),scale_y,1);
 
 						if(scale_y >= 1.0f)
 						{
@@ -1094,7 +1094,7 @@ public class DPS_GameMain : MonoBehaviour {
 							scale_change_flag = false;
 							scale_flag = false;
 							scale_count = 0.0f;
-							test_count_1 = 0;
+							scale_x_count = 0;
 							banner_stop_flag = true;
 							banner_move_flag = true;
 						}
@@ -1126,7 +1126,7 @@ public class DPS_GameMain : MonoBehaviour {
 			//最初のカードが消えて届くように改変する
 			for(i = 0 ;i < 4;i ++){
 				for(j = 0;j < 6 ;j ++){
-					test_trans_2[(i*6)+j].Find("turn01").localPosition = new Vector3(0,0,2);
+					card_trans[(i*6)+j].Find("turn01").localPosition = new Vector3(0,0,2);
  				}
 			}
 
@@ -1151,7 +1151,7 @@ public class DPS_GameMain : MonoBehaviour {
 			banner_stop_flag = false;
 			
 			banner_scale_cnt = 1.0f;
-			test_cnt = 0;
+			banner_color_cnt = 0;
 
 			fade_flag = false;
 			fade_change_flag = false;
@@ -1192,7 +1192,7 @@ public class DPS_GameMain : MonoBehaviour {
 						button_no = 0;
 						_Main.GetComponent<DP_main>().end_task_mode = 1;
 						
-						test_cnt = 0;
+						banner_color_cnt = 0;
 						banner_xy = 0;
 						banner_move_flag = false;
 						move_stop_cnt = 0;
@@ -1265,7 +1265,7 @@ public class DPS_GameMain : MonoBehaviour {
 							button_no = 0;
 							_Main.GetComponent<DP_main>().end_task_mode = 1;
 							
-							test_cnt = 0;
+							banner_color_cnt = 0;
 							banner_xy = 0;
 							banner_move_flag = false;
 							move_stop_cnt = 0;
@@ -1473,11 +1473,11 @@ public class DPS_GameMain : MonoBehaviour {
 				{
 					if(card_data_state[i] == STATE_CARD_OPEN)	//ステータス：表面
 					{
-						test_trans_2[i].Find("turn07").localPosition = new Vector3(0,0,0);
-						test_trans_2[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,-2);
-						test_trans_2[i].Find("turn07/num").localPosition = new Vector3(-13,-28,-2);
-						del_effect_xy[k,0] = test_trans_2[i].localPosition.x;
-						del_effect_xy[k,1] = test_trans_2[i].localPosition.y;
+						card_trans[i].Find("turn07").localPosition = new Vector3(0,0,0);
+						card_trans[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,-2);
+						card_trans[i].Find("turn07/num").localPosition = new Vector3(-13,-28,-2);
+						del_effect_xy[k,0] = card_trans[i].localPosition.x;
+						del_effect_xy[k,1] = card_trans[i].localPosition.y;
 						k ++;
 					
 						card_data_state[i] = STATE_CARD_END;			//場のカードのステータスを終了に
@@ -2045,60 +2045,60 @@ public class DPS_GameMain : MonoBehaviour {
 							{
 							case 1:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn01").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn02").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn01").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn02").localPosition = new Vector3(0,0,2);
 								} else {
-									test_trans_2[i].Find("turn02").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn01").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn02").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn01").localPosition = new Vector3(0,0,2);
 								}
 								break;
 							case 2:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn02").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn03").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn02").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn03").localPosition = new Vector3(0,0,2);
 								} else {
-									test_trans_2[i].Find("turn03").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn02").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn03").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn02").localPosition = new Vector3(0,0,2);
 								}
 								break;
 							case 3:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn03").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn04").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn03").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn04").localPosition = new Vector3(0,0,2);
 								} else {
-									test_trans_2[i].Find("turn04").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn03").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn04").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn03").localPosition = new Vector3(0,0,2);
 								}
 								break;
 							case 4:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn04").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn05").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn04").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn05").localPosition = new Vector3(0,0,2);
 								} else {
-									test_trans_2[i].Find("turn05").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn04").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn05").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn04").localPosition = new Vector3(0,0,2);
 								}
 								break;
 							case 5:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn05").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn06").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn05").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn06").localPosition = new Vector3(0,0,2);
 								} else {
-									test_trans_2[i].Find("turn06").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn05").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn06").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn05").localPosition = new Vector3(0,0,2);
 								}
 								break;
 							case 6:
 								if(card_data_state[i] == STATE_CARD_GO_OPEN){
-									test_trans_2[i].Find("turn06").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn07").localPosition = new Vector3(0,0,2);
-									test_trans_2[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,3);
-									test_trans_2[i].Find("turn07/num").localPosition = new Vector3(-13,-28,3);
+									card_trans[i].Find("turn06").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn07").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,3);
+									card_trans[i].Find("turn07/num").localPosition = new Vector3(-13,-28,3);
 								} else {
-									test_trans_2[i].Find("turn06").localPosition = new Vector3(0,0,2);
-									test_trans_2[i].Find("turn07").localPosition = new Vector3(0,0,0);
-									test_trans_2[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,-2);
-									test_trans_2[i].Find("turn07/num").localPosition = new Vector3(-13,-28,-2);
+									card_trans[i].Find("turn06").localPosition = new Vector3(0,0,2);
+									card_trans[i].Find("turn07").localPosition = new Vector3(0,0,0);
+									card_trans[i].Find("turn07/mark").localPosition = new Vector3(-5,-5,-2);
+									card_trans[i].Find("turn07/num").localPosition = new Vector3(-13,-28,-2);
 								}
 								break;
 							}
@@ -2162,32 +2162,32 @@ public class DPS_GameMain : MonoBehaviour {
 			
 			for(int i = 0;i < STAGE_CARD_MAX;i ++)		//カード数分ループ
 			{
-				test_trans_2[i] = shuffle_card_data[i];
+				card_trans[i] = shuffle_card_data[i];
 				
 				if(shuffle_type == 4){
 					switch(i){
 					case 0:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 6:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 12:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 18:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(600,0,0.5f);
 						break;
 					}
@@ -2196,25 +2196,25 @@ public class DPS_GameMain : MonoBehaviour {
 					case 5:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card1").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 11:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card2").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 17:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card3").localPosition = new Vector3(600,0,0.5f);
 						break;
 					case 23:
 						num_x = scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition.x;
 						num_y  = scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition.y;
-						test_trans_2[i].localPosition = new Vector3(num_x,num_y,test_trans_2[i].localPosition.z);	
+						card_trans[i].localPosition = new Vector3(num_x,num_y,card_trans[i].localPosition.z);	
 						scene_object.transform.Find("PageScroll/area_0/d_card4").localPosition = new Vector3(600,0,0.5f);
 						break;
 					}
@@ -2268,7 +2268,7 @@ public class DPS_GameMain : MonoBehaviour {
 			sub_card_my[i] = 0;	
 		}
 		for(i = 0;i < STAGE_CARD_MAX;i++){
-			shuffle_card_data[i] = test_trans_2[i];	
+			shuffle_card_data[i] = card_trans[i];	
 			shuffle_card_data_number[i] = card_data_number[i];
 			shuffle_card_data_state[i] = card_data_state[i];
 			shuffle_card_data_type[i] = card_data_type[i];
@@ -2292,12 +2292,12 @@ public class DPS_GameMain : MonoBehaviour {
 
 
 						if(j != 0){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2312,12 +2312,12 @@ public class DPS_GameMain : MonoBehaviour {
 						
 						
 						if(j != 5){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2327,7 +2327,7 @@ public class DPS_GameMain : MonoBehaviour {
 						if(j == 0){
 							card_my[i*6+j]  = CARD_MOVE_Y;
 							
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2336,7 +2336,7 @@ public class DPS_GameMain : MonoBehaviour {
 						if(j == 5){
 						    card_my[i*6+j] = -CARD_MOVE_Y;
 
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2360,12 +2360,12 @@ public class DPS_GameMain : MonoBehaviour {
 						
 						
 						if(j != 5){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2379,12 +2379,12 @@ public class DPS_GameMain : MonoBehaviour {
 						}
 	
 						if(j != 0){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2393,7 +2393,7 @@ public class DPS_GameMain : MonoBehaviour {
 					} else {
 						if(j == 0){
 							card_my[i*6+j]  = -CARD_MOVE_Y;
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2401,7 +2401,7 @@ public class DPS_GameMain : MonoBehaviour {
 						
 						if(j == 5){
 						    card_my[i*6+j] = CARD_MOVE_Y;
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2424,12 +2424,12 @@ public class DPS_GameMain : MonoBehaviour {
 						}
 
 						if(j != 0){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2443,12 +2443,12 @@ public class DPS_GameMain : MonoBehaviour {
 						}
 
 						if(j != 5){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2458,7 +2458,7 @@ public class DPS_GameMain : MonoBehaviour {
                         if(j == 0){
 							card_my[i*6+j]  = CARD_MOVE_Y;
 
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2467,7 +2467,7 @@ public class DPS_GameMain : MonoBehaviour {
 						if(j == 5){
 						    card_my[i*6+j] = -CARD_MOVE_Y;
 
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2483,12 +2483,12 @@ public class DPS_GameMain : MonoBehaviour {
 
 						if(j != 0 && j != 5){
 							if(j == 4){
-								shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+								shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 								shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 								shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 								shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
 							} else {
-								shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+								shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 								shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 								shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 								shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
@@ -2503,12 +2503,12 @@ public class DPS_GameMain : MonoBehaviour {
 						
 						if(j != 0 && j != 5){
 							if(j == 1){
-								shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+								shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 								shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 								shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 								shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
 							} else {
-								shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+								shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 								shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 								shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 								shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
@@ -2533,12 +2533,12 @@ public class DPS_GameMain : MonoBehaviour {
 						}
 
 						if(j != 5){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2552,12 +2552,12 @@ public class DPS_GameMain : MonoBehaviour {
 						}
 
 						if(j != 0){
-							shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+							shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 							shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 							shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 							shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
 						} else {
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2566,7 +2566,7 @@ public class DPS_GameMain : MonoBehaviour {
 					} else {
                         if(j == 0){
 							card_my[i*6+j]  = -CARD_MOVE_Y;
-							shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
@@ -2575,7 +2575,7 @@ public class DPS_GameMain : MonoBehaviour {
 						if(j == 5){
 						    card_my[i*6+j] = CARD_MOVE_Y;
 
-							shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+							shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 							shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 							shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 							shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
@@ -2591,12 +2591,12 @@ public class DPS_GameMain : MonoBehaviour {
 
 						if(j != 0 && j != 5){
 							if(j == 1){
-								shuffle_card_data[i*6+j] = test_trans_2[(i+1)*6+j];	
+								shuffle_card_data[i*6+j] = card_trans[(i+1)*6+j];	
 								shuffle_card_data_number[i*6+j] = card_data_number[(i+1)*6+j];
 								shuffle_card_data_state[i*6+j] = card_data_state[(i+1)*6+j];
 								shuffle_card_data_type[i*6+j] = card_data_type[(i+1)*6+j];
 							} else {
-								shuffle_card_data[i*6+j] = test_trans_2[i*6+j-1];	
+								shuffle_card_data[i*6+j] = card_trans[i*6+j-1];	
 								shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-1];
 								shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-1];
 								shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-1];
@@ -2611,12 +2611,12 @@ public class DPS_GameMain : MonoBehaviour {
 
 						if(j != 0 && j != 5){
 							if(j == 4){
-								shuffle_card_data[i*6+j] = test_trans_2[(i-1)*6+j];	
+								shuffle_card_data[i*6+j] = card_trans[(i-1)*6+j];	
 								shuffle_card_data_number[i*6+j] = card_data_number[(i-1)*6+j];
 								shuffle_card_data_state[i*6+j] = card_data_state[(i-1)*6+j];
 								shuffle_card_data_type[i*6+j] = card_data_type[(i-1)*6+j];
 							} else {
-								shuffle_card_data[i*6+j] = test_trans_2[i*6+j+1];	
+								shuffle_card_data[i*6+j] = card_trans[i*6+j+1];	
 								shuffle_card_data_number[i*6+j] = card_data_number[i*6+j+1];
 								shuffle_card_data_state[i*6+j] = card_data_state[i*6+j+1];
 								shuffle_card_data_type[i*6+j] = card_data_type[i*6+j+1];
@@ -2643,19 +2643,19 @@ public class DPS_GameMain : MonoBehaviour {
 					card_mx[i*6+j]  = CARD_MOVE_X * (k*-1);
 
 					if(j == 0 && k == 1){
-						shuffle_card_data[i*6+j] = test_trans_2[i*6+(5)];	
+						shuffle_card_data[i*6+j] = card_trans[i*6+(5)];	
 						shuffle_card_data_number[i*6+j] = card_data_number[i*6+(5)];
 						shuffle_card_data_state[i*6+j] = card_data_state[i*6+(5)];
 						shuffle_card_data_type[i*6+j] = card_data_type[i*6+(5)];
 
 					} else if(j == 5 && k == -1){
-						shuffle_card_data[i*6+j] = test_trans_2[i*6+(0)];	
+						shuffle_card_data[i*6+j] = card_trans[i*6+(0)];	
 						shuffle_card_data_number[i*6+j] = card_data_number[i*6+(0)];
 						shuffle_card_data_state[i*6+j] = card_data_state[i*6+(0)];
 						shuffle_card_data_type[i*6+j] = card_data_type[i*6+(0)];
 
 					} else {
-						shuffle_card_data[i*6+j] = test_trans_2[i*6+j-(1*k)];	
+						shuffle_card_data[i*6+j] = card_trans[i*6+j-(1*k)];	
 						shuffle_card_data_number[i*6+j] = card_data_number[i*6+j-(1*k)];
 						shuffle_card_data_state[i*6+j] = card_data_state[i*6+j-(1*k)];
 						shuffle_card_data_type[i*6+j] = card_data_type[i*6+j-(1*k)];
@@ -2713,14 +2713,14 @@ public class DPS_GameMain : MonoBehaviour {
 							if(shuffle_type == 0){
 								if(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12)
 								{	
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 								} else {
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 									if(kk == 5){
 										if(num_y <= CARD_H){
@@ -2751,14 +2751,14 @@ public class DPS_GameMain : MonoBehaviour {
 							} else if(shuffle_type == 1){
 								if(!(kk != 0 && kk != 11 && kk != 6 && kk != 23 && kk != 12 && kk != 17))
 								{	
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 								} else {
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 									if(kk == 0){
 										if(num_y <= CARD_H){
@@ -2789,14 +2789,14 @@ public class DPS_GameMain : MonoBehaviour {
 							} else if(shuffle_type == 2){
 								if(kk != 5 && kk != 6 && kk != 11 && kk != 18 && kk != 17 && kk != 12 && kk != 7 && kk != 15 && kk != 16)
 								{	
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 								} else {
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 									if(kk == 5){
 										if(num_y <= CARD_H){
@@ -2841,14 +2841,14 @@ public class DPS_GameMain : MonoBehaviour {
 							} else if(shuffle_type == 3){
 								if(!(kk != 0 && kk != 11 && kk != 6 && kk != 23 && kk != 12 && kk != 17 && kk != 9 && kk != 10 &&  kk != 13))
 								{	
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 								} else {
-									num_x = test_trans_2[kk].localPosition.x;
+									num_x = card_trans[kk].localPosition.x;
 									num_x  +=  card_mx[kk];
-									num_y = test_trans_2[kk].localPosition.y;
+									num_y = card_trans[kk].localPosition.y;
 									num_y +=  card_my[kk];
 									if(kk == 0){
 										if(num_y <= CARD_H){
@@ -2890,12 +2890,12 @@ public class DPS_GameMain : MonoBehaviour {
 								}
 							}
 						} else {
-							num_x = test_trans_2[kk].localPosition.x;
+							num_x = card_trans[kk].localPosition.x;
 							num_x  +=  card_mx[kk];
-							num_y = test_trans_2[kk].localPosition.y;
+							num_y = card_trans[kk].localPosition.y;
 							num_y +=  card_my[kk];
 						}
-						test_trans_2[kk].localPosition = new Vector3(num_x,num_y,test_trans_2[kk].localPosition.z);
+						card_trans[kk].localPosition = new Vector3(num_x,num_y,card_trans[kk].localPosition.z);
 						num_x = 0;
 						num_y = 0;
 					} else {
@@ -3226,11 +3226,11 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] normal_shuffle_type2 = new int[]{-1,-1,-1,-1,-1,-1,-1,-1,4,2};
 		int[] shuffle_cnt_max2 = new int[]{-999,-999,-999,-999,-999,-999,-999,-999,5,3};
 		int[] joker_shuffle_type2 = new int[]{-1,-1,5,4,-1,0,-1,2,-1,4};
-		int[] star_shuffle_type2 = new int[]{0,0,-1,0,9,12,-1,-1,10,22};
+		int[] star_open_type2 = new int[]{0,0,-1,0,9,12,-1,-1,10,22};
 
 
 
-		test_trans = scene_object.transform.Find("PageScroll");
+		card_parent = scene_object.transform.Find("PageScroll");
 
 		//カードデータのセット
 		switch(stage){
@@ -3268,7 +3268,7 @@ public class DPS_GameMain : MonoBehaviour {
 
 
 		card_open_type = card_open_type2[stage-1];
-		star_open_type = star_shuffle_type2[stage-1];
+		star_open_type = star_open_type2[stage-1];
 		joker_shuffle_type = joker_shuffle_type2[stage-1];
 		normal_shuffle_type = normal_shuffle_type2[stage-1];
 		shuffle_cnt_max = shuffle_cnt_max2[stage-1];
@@ -3286,8 +3286,8 @@ public class DPS_GameMain : MonoBehaviour {
 			for(j = 0;j < 6;j ++){
 
 
-				test_trans_2[i*6+j] = _Util.GetComponent<DP_util>().set_patern_obj2(test_trans,set_card_data[i*6+j],"card",i*6+j,0,0,1);
-				test_trans_2[i*6+j].localPosition = new Vector3(CARD_DRAW_OFFSET_X_LEFT-(j*CARD_W),CARD_DRAW_OFFSET_Y_UP-(i*CARD_H),-2);
+				card_trans[i*6+j] = _Util.GetComponent<DP_util>().set_patern_obj2(card_parent,set_card_data[i*6+j],"card",i*6+j,0,0,1);
+				card_trans[i*6+j].localPosition = new Vector3(CARD_DRAW_OFFSET_X_LEFT-(j*CARD_W),CARD_DRAW_OFFSET_Y_UP-(i*CARD_H),-2);
 			}
 		}
 	}

@@ -100,7 +100,7 @@ public class DPS_Title : MonoBehaviour
   bool scale_change_flag = false;
   float scale_count;
 
-  int test_count_1;
+  int scale_x_count;
 
   //--------------------
   // メソッド
@@ -1517,12 +1517,12 @@ public class DPS_Title : MonoBehaviour
 	        }
 	        else if (scale_change_flag != true)
 	        {
-	          test_count_1++;
+	          scale_x_count++;
 	          scale_count += 0.3f;
 	          scale_y -= 0.03f;
 	          scene_object.transform.Find(name).localPosition = new Vector3(set_x, start_y + max_y_move_num - ani_num - (20 * scale_count), set_z);
 
-	          scene_object.transform.Find(name).localScale = new Vector3(1 + (test_count_1 * 0.005f), scale_y, 1);
+	          scene_object.transform.Find(name).localScale = new Vector3(1 + (scale_x_count * 0.005f), scale_y, 1);
 
 	          if (scale_y <= 0.8f)
 	          {
@@ -1536,9 +1536,9 @@ public class DPS_Title : MonoBehaviour
 	          scale_y += 0.03f;
 	          scene_object.transform.Find(name).localPosition = new Vector3(set_x, start_y + max_y_move_num - ani_num - (20 * scale_count), set_z);
 
-	          test_count_1--;
+	          scale_x_count--;
 
-	          scene_object.transform.Find(name).localScale = new Vector3(1 + (test_count_1 * 0.005f), scale_y, 1);
+	          scene_object.transform.Find(name).localScale = new Vector3(1 + (scale_x_count * 0.005f), scale_y, 1);
 
 	          if (scale_y >= 1f)
 	          {
@@ -1548,7 +1548,7 @@ public class DPS_Title : MonoBehaviour
 	            ani_flag = false;
 	            ani_num = 0;
 	            scale_count = 0;
-	            test_count_1 = 0;
+	            scale_x_count = 0;
 	          }
 	        }
 	      }
