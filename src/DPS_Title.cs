@@ -148,7 +148,7 @@ public class DPS_Title : MonoBehaviour
     {
 		Debug.Log("AAAAAAAA");
 
-            return_key_wait = STAGE_SELECT_BUTTON_NUM;
+            return_key_wait = 10;
     }
 		else
 		{
@@ -164,11 +164,9 @@ public class DPS_Title : MonoBehaviour
     GraphicsManager.SetGData<SD_Top>();
     GraphicsManager.Initialize<SD_Top>();
 
-    int i = 0;
-
     if (GraphicsManager.banner_load_flag)
     {
-      GraphicsManager.SetTexName<SD_Top>(i, "WebCommonPanel/" + GameData.ServerData.banner_img[0]);
+      GraphicsManager.SetTexName<SD_Top>(0, "WebCommonPanel/" + GameData.ServerData.banner_img[0]);
     }
 
     // ロゴアニメーションの初期化
@@ -1176,7 +1174,7 @@ public class DPS_Title : MonoBehaviour
     }
 
     //サウンドON、OFF
-    if (button_no == CG_MAX)
+    if (button_no == 10)
     {
       if (sound_change_flag != true)
       {
@@ -1331,9 +1329,9 @@ public class DPS_Title : MonoBehaviour
 	          scene_object.transform.Find("PageScroll/area_1/sound_button03").localPosition = new Vector3(-790, -300, -1);
 	          scene_object.transform.Find("PageScroll/area_1/sound_button04").localPosition = new Vector3(-790, -300, -1);
 	          
-	          if (button_no != CG_MAX)
+	          if (button_no != 10)
 	          {
-	            button_no = CG_MAX;
+	            button_no = 10;
 	            sound_wait = 8;
 	            
 	            _Main.GetComponent<DP_main>().sound_play_flag = true;
@@ -1348,9 +1346,9 @@ public class DPS_Title : MonoBehaviour
 	          scene_object.transform.Find("PageScroll/area_1/sound_button01").localPosition = new Vector3(-790, -300, -1);
 	          scene_object.transform.Find("PageScroll/area_1/sound_button02").localPosition = new Vector3(-790, -300, -1);
 	          
-	          if (button_no != CG_MAX)
+	          if (button_no != 10)
 	          {
-	            button_no = CG_MAX;
+	            button_no = 10;
 	            sound_wait = 8;
 	            
 	            _Main.GetComponent<DP_main>().sound_play_flag = false;
@@ -1380,7 +1378,7 @@ public class DPS_Title : MonoBehaviour
 	        scene_object.transform.Find("PageScroll/area_1/sound_button01").localPosition = new Vector3(-790, -300, -1);
 	      }
 
-	      if (button_no == CG_MAX)
+	      if (button_no == 10)
 	      {
 	        button_no = 0;
 	      }
@@ -1518,22 +1516,22 @@ public class DPS_Title : MonoBehaviour
 	        else if (scale_change_flag != true)
 	        {
 	          scale_x_count++;
-	          scale_count += 0.3f;
-	          scale_y -= 0.03f;
+	          scale_count += SCALE_COUNT_NUM;
+	          scale_y -= SCALE_Y_NUM;
 	          scene_object.transform.Find(name).localPosition = new Vector3(set_x, start_y + max_y_move_num - ani_num - (20 * scale_count), set_z);
 
 	          scene_object.transform.Find(name).localScale = new Vector3(1 + (scale_x_count * 0.005f), scale_y, 1);
 
-	          if (scale_y <= 0.8f)
+	          if (scale_y <= SCALE_Y_MAX)
 	          {
 	            scale_change_flag = true;
-	            scale_count = 2;
+	            scale_count = SCALE_COUNT_MAX;
 	          }
 	        }
 	        else
 	        {
-	          scale_count -= 0.3f;
-	          scale_y += 0.03f;
+	          scale_count -= SCALE_COUNT_NUM;
+	          scale_y += SCALE_Y_NUM;
 	          scene_object.transform.Find(name).localPosition = new Vector3(set_x, start_y + max_y_move_num - ani_num - (20 * scale_count), set_z);
 
 	          scale_x_count--;
