@@ -122,7 +122,7 @@ public class DPS_Title : MonoBehaviour
     //機種ごとの画面調整
     set_screen();
             
-    int end_mode = this._Main.GetComponent<DP_main>().end_task_mode;
+    int end_mode = _Main.GetComponent<DP_main>().end_task_mode;
 
     if (end_mode == 2)
     {
@@ -207,12 +207,12 @@ public class DPS_Title : MonoBehaviour
 
     //タイトルBGM再生
     _Sound.stopBGM();
-    if (end_mode == 1 && this._Main.GetComponent<DP_main>().sound_play_flag != true)
+    if (end_mode == 1 && _Main.GetComponent<DP_main>().sound_play_flag != true)
    		{
 		    	_Sound.playBGM(1);
 		    }
 
-		    if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+		    if (_Main.GetComponent<DP_main>().sound_play_flag != true)
 		    {
       sound_change_flag = false;
 		    }
@@ -402,7 +402,7 @@ public class DPS_Title : MonoBehaviour
     //STARTボタン
     if (button_no == 1)
     {
-      if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+      if (_Main.GetComponent<DP_main>().sound_play_flag != true)
       {
         _Sound.playBGM(1);
       }
@@ -417,7 +417,7 @@ public class DPS_Title : MonoBehaviour
     if (button_no == 2)
     {
 
-      if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+      if (_Main.GetComponent<DP_main>().sound_play_flag != true)
       {
         _Sound.playBGM(2);
       }
@@ -543,7 +543,7 @@ public class DPS_Title : MonoBehaviour
 
             if (button_no != i + 1)
             {
-              if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+              if (_Main.GetComponent<DP_main>().sound_play_flag != true)
               {
 
                 _Sound.playSE(0);
@@ -712,7 +712,7 @@ public class DPS_Title : MonoBehaviour
       {
         button_no = 9;
 
-        if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+        if (_Main.GetComponent<DP_main>().sound_play_flag != true)
         {
           _Sound.playSE(11);
         }
@@ -902,7 +902,7 @@ public class DPS_Title : MonoBehaviour
               button_no = i + 1;
               _Main.GetComponent<DP_main>().change_mode_flag = 1;
 
-              if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+              if (_Main.GetComponent<DP_main>().sound_play_flag != true)
               {
                 _Sound.playSE(0);
               }
@@ -929,7 +929,7 @@ public class DPS_Title : MonoBehaviour
                 button_no = i + 1;
                 _Main.GetComponent<DP_main>().change_mode_flag = 1;
 
-                if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+                if (_Main.GetComponent<DP_main>().sound_play_flag != true)
                 {
                   _Sound.playSE(0);
                 }
@@ -992,7 +992,7 @@ public class DPS_Title : MonoBehaviour
         {
           button_no = 11;
 
-          if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+          if (_Main.GetComponent<DP_main>().sound_play_flag != true)
           {
             _Sound.playSE(11);
           }
@@ -1050,7 +1050,7 @@ public class DPS_Title : MonoBehaviour
 	            
 	            _Main.GetComponent<DP_main>().sound_play_flag = false;
 
-			        if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+			        if (_Main.GetComponent<DP_main>().sound_play_flag != true)
 			        {
 			          _Sound.playBGM(1);
 			        }
@@ -1278,7 +1278,7 @@ public class DPS_Title : MonoBehaviour
           button_no = 9;
           gallery_key_wait = 10;
 
-          if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+          if (_Main.GetComponent<DP_main>().sound_play_flag != true)
           {
             _Sound.playSE(11);
           }
@@ -1353,7 +1353,7 @@ public class DPS_Title : MonoBehaviour
 	            
 	            _Main.GetComponent<DP_main>().sound_play_flag = false;
 
-	            if (this._Main.GetComponent<DP_main>().sound_play_flag != true)
+	            if (_Main.GetComponent<DP_main>().sound_play_flag != true)
 	            {
 	              _Sound.playBGM(2);
 	            }
