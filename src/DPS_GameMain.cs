@@ -392,8 +392,6 @@ public class DPS_GameMain : MonoBehaviour {
 	//画面にパーツをセットする
 	private void set_screen()
 	{
-		GameObject ga;
-		
 		scene_object.transform.Find("PageScroll/area_0/sc_touch").gameObject.active = false;
  		scene_object.transform.Find("PageScroll/area_0/banner00").localPosition = new Vector3(500,0,0);
 		scene_object.transform.Find("PageScroll/area_0/banner01").localPosition = new Vector3(0,420,0);
@@ -843,7 +841,6 @@ public class DPS_GameMain : MonoBehaviour {
 	//カード選択時のエフェクト
 	private void card_select_effect(){
 		int i = 0;
-		int j = 0;
 
 		if(path_time_card_select > PATH_TIME_MAX){
 			start_time_card_select = Time.time;
@@ -873,15 +870,8 @@ public class DPS_GameMain : MonoBehaviour {
 	private void select_controll()
 	{
 		int i;
-		int j;
 		int k;
 		int tmp_num;
-		
-		if(!(tmp_touchX >= 0) && !(tmp_touchY >= 0))
-		{
-			i = 0;
-			tmp_num = 0;
-		}
 		
 		for(i = 0;i < CARD_H_MAX;i++){
 			for(k = 0;k < CARD_W_MAX;k++){
@@ -1427,7 +1417,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void card_controll()
 	{
 		int i = 0;
-		int j = 0;
 		int k = 0;
 		
 		//ウェイトが0になったら処理開始
@@ -2018,7 +2007,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void return_card_anime()
 	{
 		int i = 0;
-		int j = 0;
 		int k = 0;
 		if(path_time_ani > PATH_TIME_MAX){
 			start_time_ani = Time.time;
@@ -2691,7 +2679,6 @@ public class DPS_GameMain : MonoBehaviour {
 		float num_x = 0;
 		float num_y = 0;
 
-		float ke_num = 0;
 		int kk;
 		
 		//FPSの設定 
@@ -3038,8 +3025,6 @@ public class DPS_GameMain : MonoBehaviour {
 	//よつばのエフェクト制御
 	private void draw_point_up_effect()
 	{
-		int i = 0;
-		int j = 0;
 
 		if(p_up_effect_num != -1){
 			if(path_time_p_up > PATH_TIME_MAX){
@@ -3210,7 +3195,7 @@ public class DPS_GameMain : MonoBehaviour {
 		if(path_time > max_time){
 			path_time = max_time;
 		}
-		float data =  (float)(max_time-path_time)/max_time;
+		float data =  (max_time-path_time)/max_time;
 	}
 	
 	//ステージにあった配置された数字
@@ -3218,8 +3203,6 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i;
 		int j;
-		int k;
-		int l;
 		int[] card_num = new int[]{1,1,1,1,2,2,2,2,3,3,3,3,4,4,4,4,5,5,5,5,6,6,6,6,7,7,7,7,8,8,8,8,9,9,9,9,10,10,10,10,11,11,11,11,12,12,12,12,13,13,13,13,14,14,14,14,15,15,15,15,16,16,16,16,16,16};
 		int[] card_type = new int[]{0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,0,1,2,3,4,4,4,4,5,5,5,5,6,6,6,6,6,6};
 		int[] card_open_type2 = new int[]{9,9,10,10,19,19,20,12,13,13};
@@ -3296,8 +3279,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void stage_1_init()
 	{
 		int i = 0;
-		int j;
-		int k;
 
 		int[] card_listdata = new int[24];
 		int card_datacnt;
@@ -3330,8 +3311,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void stage_2_init()
 	{
 		int i = 0;
-		int j;
-		int k;
 
 		int[] card_listdata = new int[24];
 		int card_datacnt;
@@ -3364,8 +3343,6 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] card_listdata = new int[24];
 
 		int i = 0;
-		int j;
-		int k;
 		int card_datacnt;
 
 		do {
@@ -3391,8 +3368,6 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] card_listdata = new int[24];
 
 		int i = 0;
-		int j;
-		int k;
 		int card_datacnt;
 
 		do {
@@ -3419,8 +3394,6 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] card_listdata = new int[24];
 
 		int i = 0;
-		int j;
-		int k;
 		int card_datacnt;
 
 		do {
@@ -3441,8 +3414,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void stage_6_init()
 	{
 		int i = 0;
-		int j;
-		int k;
 
 		int[] card_listdata = new int[24];
 		int card_datacnt;
@@ -3470,8 +3441,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void stage_7_init()
 	{
 		int i = 0;
-		int j;
-		int k;
 
 		int[] card_listdata = new int[24];
 		int card_datacnt;
@@ -3499,8 +3468,6 @@ public class DPS_GameMain : MonoBehaviour {
 	private void stage_8_init()
 	{
 		int i = 0;
-		int j;
-		int k;
 
 		int[] card_listdata = new int[24];
 		int card_datacnt;
@@ -3533,8 +3500,6 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] card_listdata = new int[24];
 
 		int i = 0;
-		int j;
-		int k;
 		int card_datacnt;
 		
 		do {
@@ -3559,8 +3524,6 @@ public class DPS_GameMain : MonoBehaviour {
 		int[] card_listdata = new int[24];
 
 		int i = 0;
-		int j;
-		int k;
 		int card_datacnt;
 		
 		do {
