@@ -774,7 +774,7 @@ public class DPS_GameMain : MonoBehaviour {
 				card_controll();
 				
 				//カードのシャッフルとタッチの受け付け
-				if(!(card_phase != CARD_PHASE_NONE) && del_effect_num == -1)
+				if(card_phase == CARD_PHASE_NONE && del_effect_num == -1)
 				{
 					if(card_shuffle_flag != 0)
 					{
@@ -783,7 +783,7 @@ public class DPS_GameMain : MonoBehaviour {
 							card_shuffle();
 						}
 					} else {
-						if(!(card_wait != 0) && card_phase != CARD_PHASE_OPEN && !(return_wait != 0))
+						if(card_wait == 0 && card_phase != CARD_PHASE_OPEN && return_wait == 0)
 						{
 							select_controll();
 						}
@@ -947,7 +947,7 @@ public class DPS_GameMain : MonoBehaviour {
 							temp_card = tmp_num;				//新しくめくられたカードの場所をセット
 						}
 						
-						if(!(shuffle_cnt > 0) && shuffle_cnt != -999)
+						if(shuffle_cnt <= 0 && shuffle_cnt != -999)
 						{
 							if(joker_flag == 1)
 							{
@@ -1427,7 +1427,7 @@ public class DPS_GameMain : MonoBehaviour {
 				card_wait --;
 			}
 		}
-		if(!(card_wait > 0))
+		if(card_wait <= 0)
 		{
 			//カードの状態で条件分岐
 			switch(card_phase)
@@ -1623,7 +1623,7 @@ public class DPS_GameMain : MonoBehaviour {
 					start_time_card_wait_ani = Time.time;
 
 					card_open_wait --;									//カードが開くときのウェイト
-					if(!(card_open_wait > 0))
+					if(card_open_wait <= 0)
 					{
 						for(i = 0;i < STAGE_CARD_MAX;i ++)				//カード数分ループ
 						{
@@ -1677,7 +1677,7 @@ public class DPS_GameMain : MonoBehaviour {
 				card_open_update_phase = 1;						//カードオープン/アップデートフェーズ終了
 			} else if(card_open_update_phase == 1){
 					card_open_wait --;									//カードが開くときのウェイト
-					if(!(card_open_wait > 0))
+					if(card_open_wait <= 0)
 					{
 						if(card_open_type <= OPEN_TYPE_01_2){
 							for(i = (card_open_cnt -1)*6; i < (card_open_cnt*6);i++)					//カード数分ループ
@@ -1855,7 +1855,7 @@ public class DPS_GameMain : MonoBehaviour {
 				
 			} else if(card_open_update_phase == 2) {
 				card_open_wait --;									//カードが開くときのウェイト
-				if(!(card_open_wait > 0))
+				if(card_open_wait <= 0)
 				{
 					for(i = 0;i < STAGE_CARD_MAX;i ++)				//カード数分ループ
 					{
@@ -1921,7 +1921,7 @@ public class DPS_GameMain : MonoBehaviour {
 				
 			} else if(card_open_update_phase == 2){
 				card_open_wait --;									//カードが開くときのウェイト
-				if(!(card_open_wait > 0))
+				if(card_open_wait <= 0)
 				{
 					for(i = 0;i < STAGE_CARD_MAX;i ++)				//カード数分ループ
 					{
@@ -1969,7 +1969,7 @@ public class DPS_GameMain : MonoBehaviour {
 				card_open_update_phase = 1;						//カードオープン/アップデートフェーズ終了
 			} else if(card_open_update_phase == 1){
 					card_open_wait --;									//カードが開くときのウェイト
-					if(!(card_open_wait > 0))
+					if(card_open_wait <= 0)
 					{
 						for(i = 0; i < STAGE_CARD_MAX;i ++){
 							if(card_data_state[i] == STATE_CARD_OPEN)					//カードの状態がOPENだったら
