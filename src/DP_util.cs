@@ -44,8 +44,7 @@ public class DP_util : MonoBehaviour {
 		screen_size_x = Screen.width;
 		draw_scale = screen_size_x / CANVAS_SIZE_X;
 		
-		float temp_size_x = screen_size_x;
-		y_pitch = temp_size_x / 2.0f * 3.0f; // 480 * 480 * 3/2
+		y_pitch = screen_size_x / 2.0f * 3.0f; // 480 * 480 * 3/2
 		y_pitch = y_pitch / Screen.height;
 		y_offset = Screen.height / draw_scale;
 		y_offset = (y_offset - CANVAS_SIZE_Y) / 2.0f;
