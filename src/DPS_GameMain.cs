@@ -3280,10 +3280,10 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i = 0;
 
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 		int card_datacnt;
 		
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C55","C56","C57","C58",
 			"C59","C60","C01","C41","C45","C49",
 			"C02","C42","C46","C50","C03","C43",
@@ -3312,10 +3312,10 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i = 0;
 
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 		int card_datacnt;
 		
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C57","C58","C01","C05","C09","C13","C17","C02","C06","C10",
 			"C14","C18","C03","C07","C11","C15","C19","C04","C08","C12","C16","C20"};//配列を入れる場合はスプライト名で入れましょう
 
@@ -3337,10 +3337,10 @@ public class DPS_GameMain : MonoBehaviour {
 	//ステージ３のカードをランダムに並べる
 	private void stage_3_init()
 	{
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C61","C62","C01","C41","C45","C49","C02","C06","C10","C42",
 			"C46","C50","C03","C07","C11","C43","C47","C51","C04","C44","C48","C52"};
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 
 		int i = 0;
 		int card_datacnt;
@@ -3362,10 +3362,10 @@ public class DPS_GameMain : MonoBehaviour {
 	//ステージ４のカードをランダムに並べる
 	private void stage_4_init()
 	{
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C57","C58","C61","C62","C09","C13","C17","C21","C25","C29",
 			"C10","C18","C26","C11","C19","C27","C12","C16","C20","C24","C28","C32"};
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 
 		int i = 0;
 		int card_datacnt;
@@ -3387,11 +3387,11 @@ public class DPS_GameMain : MonoBehaviour {
 	//ステージ５のカードをランダムに並べる
 	private void stage_5_init()
 	{
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C55","C56","C57","C58","C01","C02","C06","C10","C14",
 			"C18","C42","C46","C50","C03","C07","C11","C15","C19","C43","C47",
 			"C51","C04"};
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 
 		int i = 0;
 		int card_datacnt;
@@ -3415,10 +3415,10 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i = 0;
 
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 		int card_datacnt;
 		
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C57","C58","C61","C62","C63","C64","C01","C05","C09","C29","C33","C37",
 			"C41","C45","C49","C04","C08","C12","C32","C36","C40","C44","C48","C52"};//配列を入れる場合はスプライト名で入れましょう
 
@@ -3442,10 +3442,10 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i = 0;
 
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 		int card_datacnt;
 		
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C55","C56","C02","C18","C22","C26","C30","C34","C38","C42",
 			"C46","C50","C03","C19","C23","C27","C31","C35","C39","C43","C47","C51"};//配列を入れる場合はスプライト名で入れましょう
 
@@ -3469,10 +3469,10 @@ public class DPS_GameMain : MonoBehaviour {
 	{
 		int i = 0;
 
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 		int card_datacnt;
 		
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C61","C62","C63","C64","C03","C07","C11","C15","C19","C23","C27","C31",
 			"C35","C39","C04","C08","C12","C16","C20","C24","C28","C32","C36","C40"};//配列を入れる場合はスプライト名で入れましょう
 
@@ -3494,10 +3494,10 @@ public class DPS_GameMain : MonoBehaviour {
 	//ステージ９のカードをランダムに並べる
 	private void stage_9_init()
 	{
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C57","C58","C01","C05","C09","C17","C21","C29","C33","C41",
 			"C45","C49","C04","C08","C12","C20","C24","C32","C36","C44","C48","C52"};
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 
 		int i = 0;
 		int card_datacnt;
@@ -3518,10 +3518,10 @@ public class DPS_GameMain : MonoBehaviour {
 	//ステージ１０のカードをランダムに並べる
 	private void stage_10_init()
 	{
-		string[] card_type = new string[24]{
+		string[] card_type = new string[STAGE_CARD_MAX]{
 			"C53","C54","C57","C58","C61","C62","C01","C05","C09","C13","C17","C25",
 			"C41","C45","C49","C02","C06","C10","C14","C18","C26","C42","C46","C50"};
-		int[] card_listdata = new int[24];
+		int[] card_listdata = new int[STAGE_CARD_MAX];
 
 		int i = 0;
 		int card_datacnt;
